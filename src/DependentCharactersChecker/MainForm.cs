@@ -51,7 +51,7 @@ namespace DependentCharactersChecker
         private CheckBox StringReadCheckBox;
         public bool commandExecution = false;
         public string conversionFile = "";
-        public string iniFullPath = Application.UserAppDataPath + "\\Convert.ini";
+        public string iniFullPath = Path.Combine(Application.UserAppDataPath, "Convert.ini");
         public string iniSection = "Character conversion";
         public Encoding enc = null;
         Dispatcher dispather = null;
@@ -75,6 +75,8 @@ namespace DependentCharactersChecker
         public MainForm()
         {
             InitializeComponent();
+            // MonoのNotifyIcon(IContainer)はコンテナに登録しないため、破棄されるよう登録する
+            this.components.Add(this.notifyIcon);
 
             //ユーザー設定ファイルから保存した値を復元する
             if (Settings.Default.CommaDelimiter == true)
@@ -157,7 +159,16 @@ namespace DependentCharactersChecker
                 HalfKanaConvertChecked = Settings.Default.HalfKanaConvertOption;
             }));
 
-            Type excelObjType = Type.GetTypeFromProgID("Excel.Application");
+            Type excelObjType = null;
+            try
+            {
+                excelObjType = Type.GetTypeFromProgID("Excel.Application");
+            }
+            catch (NotImplementedException)
+            {
+                // ProgIDを引けない環境(Mono)では、参照しているExcelの型をインストール済みとみなす
+                excelObjType = typeof(Excel.Application);
+            }
             if (excelObjType == null)
             {
                 MessageBox.Show("Excelがインストールされていません。\r\n処理を終了します。", "エラー",
@@ -716,11 +727,11 @@ namespace DependentCharactersChecker
                 Task.WaitAll(renewTaskList.ToArray());
 
                 // COMオブジェクトを解放する
-                Marshal.ReleaseComObject(oRange);
-                Marshal.ReleaseComObject(c1);
-                Marshal.ReleaseComObject(c2);
-                Marshal.ReleaseComObject(oSheet);
-                Marshal.ReleaseComObject(oBook);
+                releaseComObject(oRange);
+                releaseComObject(c1);
+                releaseComObject(c2);
+                releaseComObject(oSheet);
+                releaseComObject(oBook);
                 //書き込んだエクセルを表示する
                 oExcel.Visible = true;
 
@@ -730,11 +741,11 @@ namespace DependentCharactersChecker
             {
                 MessageBox.Show("Excel操作中に予期せぬエラーが発生しました。\r\n\r\n" + ex,
                     "エラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                Marshal.ReleaseComObject(oRange);
-                Marshal.ReleaseComObject(c1);
-                Marshal.ReleaseComObject(c2);
-                Marshal.ReleaseComObject(oSheet);
-                Marshal.ReleaseComObject(oBook);
+                releaseComObject(oRange);
+                releaseComObject(c1);
+                releaseComObject(c2);
+                releaseComObject(oSheet);
+                releaseComObject(oBook);
                 oExcel.Quit();
                 if (this.commandExecution == true)
                 {
@@ -772,6 +783,15 @@ namespace DependentCharactersChecker
                 this.Refresh();
             }));
 
+        }
+
+        // COMオブジェクトの場合のみ解放する
+        private void releaseComObject(object comObject)
+        {
+            if (Marshal.IsComObject(comObject))
+            {
+                Marshal.ReleaseComObject(comObject);
+            }
         }
 
         private bool setRelatedFile(string targetFileFullPath)
@@ -828,7 +848,7 @@ namespace DependentCharactersChecker
                 string fullPath = "";
                 foreach (var item in revDirList)
                 {
-                    fullPath = di.FullName + @"\" + item.Key + @"\" + fileName;
+                    fullPath = Path.Combine(di.FullName, item.Key, fileName);
                     if (baseFolderRevNo > item.Value && File.Exists(fullPath))
                     {
 
