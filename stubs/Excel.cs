@@ -147,10 +147,11 @@ namespace Microsoft.Office.Interop.Excel
             lock (cells)
             {
                 output.WriteLine("[" + name + "] 表示形式: " + (numberFormat ?? "標準"));
-                foreach (var row in cells.Keys.Select(k => k.Item1).Distinct().OrderBy(r => r))
+                foreach (var cellsOfRow in cells.GroupBy(c => c.Key.Item1).OrderBy(g => g.Key))
                 {
+                    int row = cellsOfRow.Key;
                     var line = new List<string>();
-                    foreach (var item in cells.Where(c => c.Key.Item1 == row).OrderBy(c => c.Key.Item2))
+                    foreach (var item in cellsOfRow.OrderBy(c => c.Key.Item2))
                     {
                         var text = ColumnName(item.Key.Item2) + row + "=\"" + item.Value.Value + "\"";
                         if (item.Value.InteriorColor is Color color)
