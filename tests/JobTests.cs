@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DependentCharactersChecker.Properties;
 using Xunit;
@@ -44,11 +45,9 @@ namespace DependentCharactersChecker.Tests
             Settings.Default.Reset();
         }
 
-        // 引数のファイルを確認し、Excelの代わりが出力したシートを返す
-        private static string RunCheck(string fileName, string text, Encoding encoding)
+        // 引数のファイルを確認し、Excelの代わりが出力したシートを返す（設定とConvert.iniはhomeに残る）
+        private static string RunCheck(string home, string fileName, string text, Encoding encoding)
         {
-            var home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(home);
             var csv = Path.Combine(home, fileName);
             File.WriteAllText(csv, text, encoding);
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
@@ -71,7 +70,6 @@ namespace DependentCharactersChecker.Tests
                     throw new TimeoutException("終了しませんでした");
                 }
                 Assert.Equal(0, process.ExitCode);
-                Directory.Delete(home, true);
                 return output.Result;
             }
         }
@@ -79,12 +77,23 @@ namespace DependentCharactersChecker.Tests
         [Fact]
         public void CommandLineCheckReplacesColoursAndHides()
         {
-            var sheet = RunCheck("sample.csv", "名前,備考\r\n山田①,ｶﾞｷﾞ\r\n田中,普通\r\n", Encoding.GetEncoding("Shift_JIS"));
+            var home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(home);
+            var sheet = RunCheck(home, "sample.csv", "名前,備考\r\n山田①,ｶﾞｷﾞ\r\n田中？,普通\r\n", Encoding.GetEncoding("Shift_JIS"));
             Assert.Contains("行2 表示: A2=\"山田(1)\" 背景#FFF2CC 文字色(3,3,5) | B2=\"ガギ\" 背景#FFF2CC 文字色(1,1,5)(2,1,5)", sheet);
-            Assert.Contains("行3 非表示: A3=\"田中\"", sheet);
+            Assert.Contains("行3 非表示: A3=\"田中？\"", sheet);
 
-            sheet = RunCheck("utf8.csv", "名前,備考\r\n髙橋,x\r\n", new UTF8Encoding(false));
+            sheet = RunCheck(home, "utf8.csv", "名前,備考\r\n髙橋,x\r\n", new UTF8Encoding(false));
             Assert.Contains("行2 表示: A2=\"高橋\" 背景#FFF2CC 文字色(1,1,5)", sheet);
+
+            // 「?」も機種依存文字とし、Convert.iniに従って置換する
+            var config = Directory.GetFiles(home, "user.config", SearchOption.AllDirectories)[0];
+            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config),
+                "(\"QuestionOption\"[^>]*>\\s*<value>)[^<]*", "$1True"));
+            File.AppendAllText(Directory.GetFiles(home, "Convert.ini", SearchOption.AllDirectories)[0], "?=？\r\n", Encoding.Unicode);
+            sheet = RunCheck(home, "question.csv", "名前,備考\r\n田中?,x\r\n", Encoding.GetEncoding("Shift_JIS"));
+            Assert.Contains("行2 表示: A2=\"田中？\" 背景#FFF2CC 文字色(3,1,5)", sheet);
+            Directory.Delete(home, true);
         }
 
         [Fact]
@@ -102,6 +111,7 @@ namespace DependentCharactersChecker.Tests
                 grid.Rows[0].Cells[1].Value = "[1]";
                 grid.Rows.RemoveAt(1);
                 grid.Rows.Add("㈱", "(株)");
+                grid.Rows.Add("㈱", "(有)");
                 Find<Button>(editor, "SaveButton").PerformClick();
             }
             Assert.Equal(new byte[] { 0xFF, 0xFE }, File.ReadAllBytes(path).Take(2));

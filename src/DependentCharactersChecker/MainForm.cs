@@ -505,8 +505,8 @@ namespace DependentCharactersChecker
 
                                 // JIS第二水準までの文字か
                                 bool isUntilLevel2 = checkJisX0208.IsUntilJISKanjiLevel2(checkWord);
-                                if (QuestionCheckBoxChecked && checkWord.Equals("?")
-                                    || checkWord.Equals("？"))
+                                if (QuestionCheckBoxChecked && (checkWord.Equals("?")
+                                    || checkWord.Equals("？")))
                                 {
                                     isUntilLevel2 = false;
                                 }
@@ -537,7 +537,7 @@ namespace DependentCharactersChecker
                                     if (IsReplaceCharacterEnabled && _dict.ContainsKey(checkWord))
                                     {
                                         string convertDelimiter = _dict[checkWord];
-                                        var r = new Regex(checkWord);
+                                        var r = new Regex(Regex.Escape(checkWord));
                                         word = r.Replace(word, convertDelimiter, 1);
                                         colorChangeCell.Add(new colorCellPos(rowCount,
                                             columnCount, conversionRowCount, convertDelimiter.Length,
@@ -927,7 +927,7 @@ namespace DependentCharactersChecker
                 return false;
             }
             // ファイルの種類で対象外の時はここで跳ねることにした。
-            var extension = Path.GetExtension(files[0]);
+            var extension = Path.GetExtension(files[0]).ToLower();
             if (extension != ".csv" && extension != ".tsv" && extension != ".txt")
             {
                 MessageBox.Show("ドロップできるファイルはcsvまたはtsv形式のファイルのみです。", "エラー"

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Security.AccessControl;
@@ -34,10 +35,12 @@ namespace DependentCharactersChecker
                 bool writeAllow = false;
                 bool writeDeny = false;
                 var rules = Directory.GetAccessControl(path).GetAccessRules(true, true, typeof(NTAccount));
+                var groups = WindowsIdentity.GetCurrent().Groups.Translate(typeof(NTAccount));
                 foreach (FileSystemAccessRule rule in rules)
                 {
-                    // 当該ユーザーの書き込みに関する規則のみ見る
-                    if (!rule.IdentityReference.Value.EndsWith(userName, StringComparison.OrdinalIgnoreCase)
+                    // 当該ユーザーか、その所属グループの書き込みに関する規則のみ見る
+                    if (!(rule.IdentityReference.Value.EndsWith(userName, StringComparison.OrdinalIgnoreCase)
+                        || groups.Contains(rule.IdentityReference))
                         || (rule.FileSystemRights & FileSystemRights.WriteData) == 0)
                     {
                         continue;
@@ -88,11 +91,12 @@ namespace DependentCharactersChecker
         private void SaveButton_Click(object sender, EventArgs e)
         {
             var text = new StringBuilder("[" + IniSection + "]\r\n");
+            var savedKeys = new HashSet<string>();
             foreach (DataGridViewRow row in this.IniDataGridView.Rows)
             {
-                // 変換前が空の行は保存しない
+                // 変換前が空の行と、上の行と同じ変換前の行は保存しない
                 var before = Convert.ToString(row.Cells[0].Value);
-                if (!row.IsNewRow && before != "")
+                if (!row.IsNewRow && before != "" && savedKeys.Add(before))
                 {
                     text.Append(before + "=" + Convert.ToString(row.Cells[1].Value) + "\r\n");
                 }
