@@ -15,7 +15,6 @@ using System.Runtime.InteropServices;
 using CsvHelper;
 using CsvHelper.Configuration;
 using System.Globalization;
-using System.Reflection;
 using DependentCharactersChecker.Properties;
 using Microsoft.International.Converters;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -119,7 +118,6 @@ namespace DependentCharactersChecker
             {
                 if (!File.Exists(iniFullPath))
                 {
-                    var Asm = Assembly.GetExecutingAssembly();
                     File.WriteAllText(iniFullPath, Resources.Convert,
                         Encoding.GetEncoding("Unicode"));
                 }
@@ -237,7 +235,6 @@ namespace DependentCharactersChecker
             }));
 
             List<List<String>> data = new List<List<String>>();
-            List<String> dataList1 = new List<String>();
             List<List<String>> editData = new List<List<String>>();
             List<String> editWordLists = new List<String>();
             string convFileSepa = "";
@@ -351,7 +348,7 @@ namespace DependentCharactersChecker
                     }
                 }
             }
-            catch (System.IO.IOException ioe)
+            catch (System.IO.IOException)
             {
                 MessageBox.Show("選択したファイルが使用中です。\r\n" +
                     "処理を終了します。", "エラー",
@@ -477,9 +474,6 @@ namespace DependentCharactersChecker
             Boolean isEnclosedChar = false;
             List<colorCellPos> colorChangeCell = new List<colorCellPos>();
             var edited31Inerior = Color.FromArgb(255, 242, 204); // #fff2cc
-            var edited29Inerior = Color.FromArgb(255, 205, 225); // #ffcde1
-            var orgWordColor = Color.FromArgb(255, 0, 0); // #ff0000
-            var conversionWordColor = Color.FromArgb(0, 112, 192); // #0070C0
             foreach (List<string> wordLists in data)
             {
                 foreach (string dr in wordLists)
@@ -606,7 +600,6 @@ namespace DependentCharactersChecker
             oExcel.Visible = false;
 
             List<Task> renewTaskList = new List<Task>();
-            Stopwatch stopwatch = new Stopwatch();
             try
             {
                 oBook = oExcel.Workbooks.Open(MainForm.fileFullPath, Type.Missing, true, convFileType);
@@ -838,7 +831,6 @@ namespace DependentCharactersChecker
                 foreach (var item in dirList)
                 {
                     string itemDirName = Path.GetFileName(item);
-                    int itemDirNameNo = 0;
                     if (int.TryParse(itemDirName.Replace(".", ""), out var _))
                     {
                         revDirList.Add(itemDirName, int.Parse(itemDirName.Replace(".", "")));
