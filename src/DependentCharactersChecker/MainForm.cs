@@ -53,7 +53,7 @@ namespace DependentCharactersChecker
         public string iniFullPath = Path.Combine(Application.UserAppDataPath, "Convert.ini");
         public string iniSection = "Character conversion";
         public Encoding enc = null;
-        Dispatcher dispather = null;
+        Dispatcher dispatcher = null;
         About _aboutForm = null;
         private IContainer components = null;
         private struct colorCellPos
@@ -137,7 +137,7 @@ namespace DependentCharactersChecker
             bool HalfKanaConvertChecked = Settings.Default.HalfKanaConvertOption;
 
             // 画面の選択状態を取得する
-            await dispather.BeginInvoke((Action)(() =>
+            await dispatcher.BeginInvoke((Action)(() =>
             {
                 CommaRadioButtonChecked = CommaRadioButton.Checked;
                 TabRadioButtonChecked = TabRadioButton.Checked;
@@ -220,7 +220,7 @@ namespace DependentCharactersChecker
             Settings.Default.Save();
 
             // 開始の通知
-            await dispather.BeginInvoke((Action)(() =>
+            await dispatcher.BeginInvoke((Action)(() =>
             {
                 this.MessageLabel.Text = "実行中...";
                 changeButton(false);
@@ -467,13 +467,13 @@ namespace DependentCharactersChecker
             int totalConvertCount = 0;
             int totalDependMoji = 0;
             int totalConvertMoji = 0;
-            List<int> halfSoundMark = new List<int>();
-            int conversionRowCount = 0;
-            int conversionColumnCount = 0;
+            List<int> halfKanaPosi = new List<int>();
+            int convertWordPosi = 0;
+            int kanaWordPosi = 0;
             string checkWord = "";
             Boolean isEnclosedChar = false;
             List<colorCellPos> colorChangeCell = new List<colorCellPos>();
-            var edited31Inerior = Color.FromArgb(255, 242, 204); // #fff2cc
+            var editedInterior = Color.FromArgb(255, 242, 204); // #fff2cc
             foreach (List<string> wordLists in data)
             {
                 foreach (string dr in wordLists)
@@ -482,8 +482,8 @@ namespace DependentCharactersChecker
                     // 英字のみ・ひらがなのみ・カタカナのみのセルはチェックしない
                     if (!Regex.IsMatch(dr, "^[a-zA-Z]+$") && !Regex.IsMatch(dr, @"^\p{IsHiragana}+$") && !Regex.IsMatch(dr, @"^\p{IsKatakana}+$"))
                     {
-                        conversionRowCount = 0;
-                        conversionColumnCount = 0;
+                        convertWordPosi = 0;
+                        kanaWordPosi = 0;
                         for (int j = 0; j < dr.Length; j++)
                         {
                             checkWord = dr.Substring(j, 1);
@@ -494,8 +494,8 @@ namespace DependentCharactersChecker
                             }
                             else
                             {
-                                conversionRowCount++;
-                                conversionColumnCount++;
+                                convertWordPosi++;
+                                kanaWordPosi++;
 
                                 // JIS第二水準までの文字か
                                 bool isUntilLevel2 = checkJisX0208.IsUntilJISKanjiLevel2(checkWord);
@@ -530,15 +530,15 @@ namespace DependentCharactersChecker
                                     // 置換を行う場合
                                     if (IsReplaceCharacterEnabled && _dict.ContainsKey(checkWord))
                                     {
-                                        string convertDelimiter = _dict[checkWord];
+                                        string convertWord = _dict[checkWord];
                                         var r = new Regex(Regex.Escape(checkWord));
-                                        word = r.Replace(word, convertDelimiter, 1);
+                                        word = r.Replace(word, convertWord, 1);
                                         colorChangeCell.Add(new colorCellPos(rowCount,
-                                            columnCount, conversionRowCount, convertDelimiter.Length,
-                                            5, edited31Inerior));
+                                            columnCount, convertWordPosi, convertWord.Length,
+                                            5, editedInterior));
 
                                         totalConvertCount++;
-                                        conversionRowCount += convertDelimiter.Length - 1;
+                                        convertWordPosi += convertWord.Length - 1;
                                     }
                                     else if (ReplaceCheckBoxChecked == true && HalfKanaConvertChecked == true
                                         && checkJisX0208.IsHalfKatakanaPunctuation(checkWord))
@@ -546,20 +546,20 @@ namespace DependentCharactersChecker
                                         char c = Convert.ToChar(checkWord);
                                         if (c != 'ﾞ' && c != 'ﾟ')
                                         {
-                                            halfSoundMark.Add(conversionColumnCount);
+                                            halfKanaPosi.Add(kanaWordPosi);
                                             totalConvertCount++;
                                         }
                                         else
                                         {
-                                            conversionColumnCount--;
+                                            kanaWordPosi--;
                                             totalDependCount--;
                                         }
                                     }
                                     else
                                     {
                                         colorChangeCell.Add(new colorCellPos(rowCount,
-                                            columnCount, conversionRowCount, 1,
-                                            3, edited31Inerior));
+                                            columnCount, convertWordPosi, 1,
+                                            3, editedInterior));
                                     }
                                 }
                                 notEditReg = null;
@@ -570,15 +570,15 @@ namespace DependentCharactersChecker
                             && Settings.Default.HalfKanaConvertOption == true)
                         {
                             word = KanaConverter.HalfwidthKatakanaToKatakana(word);
-                            foreach (int rowNo in halfSoundMark)
+                            foreach (int wordPosi in halfKanaPosi)
                             {
                                 colorChangeCell.Add(new colorCellPos(rowCount,
-                                    columnCount, rowNo, 1, 5, edited31Inerior));
+                                    columnCount, wordPosi, 1, 5, editedInterior));
                             }
                         }
                     }
                     editWordLists.Add(word);
-                    halfSoundMark.Clear();
+                    halfKanaPosi.Clear();
                     columnCount++;
                 }
                 editData.Add(new List<string>(editWordLists));
@@ -770,7 +770,7 @@ namespace DependentCharactersChecker
             endMessageForm.StartPosition = FormStartPosition.CenterScreen;
             endMessageForm.Show();
 
-            await dispather.BeginInvoke((Action)(() =>
+            await dispatcher.BeginInvoke((Action)(() =>
             {
                 changeButton(true);
                 this.Refresh();
@@ -969,18 +969,18 @@ namespace DependentCharactersChecker
             string strSearch, string strStartElemNo, string strEndElemNo)
         {
             int maxWordCounter = 0;
-            int startElemNp = 0;
+            int startElemNo = 0;
             int endElemNo = 0;
 
             maxWordCounter = countMaxElement(nestList);
 
             if (strStartElemNo == "")
             {
-                startElemNp = 0;
+                startElemNo = 0;
             }
             else
             {
-                startElemNp = int.Parse(strStartElemNo);
+                startElemNo = int.Parse(strStartElemNo);
             }
 
             if (strEndElemNo == "")
@@ -1004,7 +1004,7 @@ namespace DependentCharactersChecker
             {
                 var wordListNos = wordLists.Select((p, i) => new { Content = p, Index = i })
                     .Where(n => n.Content.Contains(strSearch)
-                    && n.Index >= startElemNp && !(n.Index > endElemNo))
+                    && n.Index >= startElemNo && !(n.Index > endElemNo))
                     .Select(n => n.Index);
                 foreach (var wordListNo in wordListNos.ToList())
                 {
@@ -1222,7 +1222,7 @@ namespace DependentCharactersChecker
         private void MainForm_Load(object sender, EventArgs e)
         {
             // UIスレッドのディスパッチャを保持する
-            dispather = Dispatcher.CurrentDispatcher;
+            dispatcher = Dispatcher.CurrentDispatcher;
 
             //コマンドライン引数を取得する
             string[] cmds = Environment.GetCommandLineArgs();
@@ -1301,26 +1301,26 @@ namespace DependentCharactersChecker
 
         private void Button_MouseEnter(object sender, EventArgs e)
         {
-            Button name = (Button)sender;
-            name.BackColor = Color.Gold;
+            Button button = (Button)sender;
+            button.BackColor = Color.Gold;
         }
 
         private void Button_MouseLeave(object sender, EventArgs e)
         {
-            Button name = (Button)sender;
-            if (name.Name.Equals("SubmitButton"))
+            Button button = (Button)sender;
+            if (button.Name.Equals("SubmitButton"))
             {
                 this.SubmitButton.BackColor = this.SubmitButtonColor;
             }
-            else if (name.Name.Equals("ExitButton"))
+            else if (button.Name.Equals("ExitButton"))
             {
                 this.ExitButton.BackColor = this.ExitButtonColor;
             }
-            else if (name.Name.Equals("EditConvertButton"))
+            else if (button.Name.Equals("EditConvertButton"))
             {
                 this.EditConvertButton.BackColor = this.EditConvertButtonColor;
             }
-            else if (name.Name.Equals("SaveButton"))
+            else if (button.Name.Equals("SaveButton"))
             {
                 this.SaveButton.BackColor = this.SaveButtonColor;
             }
